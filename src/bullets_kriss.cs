@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class bullets_kriss : MonoBehaviour
 {
 
-	private bulletSS bullets;
+	private bullets_kriss bullets;
 
 	
 	public static int Bullets = 15;
@@ -30,7 +30,7 @@ public class bullets_kriss : MonoBehaviour
 
 
 		// Runs even after the error above, so a missing object throws here.
-		bullets = bulletsss.GetComponent<bulletSS>();
+		bullets = bulletsss.GetComponent<bullets_kriss>();
 
 	
 

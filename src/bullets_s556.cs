@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class bullets_s556 : MonoBehaviour
 {
 
-    private bulletSS bullets;
+    private bullets_s556 bullets;
 
     public static int Bullets = 30;
     public static int max_bullets = 30;
@@ -28,7 +28,7 @@ public class bullets_s556 : MonoBehaviour
         }
         else
         {
-            bullets = obj.GetComponent<bulletSS>();
+            bullets = obj.GetComponent<bullets_s556>();
         }
 
         // Starts the count at zero, which overrides the initializer and leaves the weapon needing

@@ -1,0 +1,9 @@
+public struct PrecisionLevel
+{
+    public int targetDistance;
+    public int numberOfAmmo;
+    public int reqScore;
+    public bool useTimer;
+    public int time;
+    public int breathMultiplier;
+}

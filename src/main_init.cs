@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class main_init : MonoBehaviour {
+
+	public static bool _unlimitAmmo;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class reload_script_kriss : MonoBehaviour {
+
+	public static bool OnceReloaded;
+}
