@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the host's part: loads scene 0, runs the engine's frames, plays the player's input and
-/// prints what came back. Usage: dotnet run --project example [kriss|m40|s556]
+/// prints what came back. Usage: dotnet run --project example [kriss|m40|s556] [delete], where delete
+/// asks for the cached pictures to be deleted before the loading screen.
 /// </summary>
 public static class Program
 {
@@ -16,7 +17,7 @@ public static class Program
             Engine.FileServer = Path.Combine(AppContext.BaseDirectory, "fileserver");
         }
         Console.WriteLine("data: " + Engine.DataPath + ", file server: " + Engine.FileServer);
-        Scenes.Register(args.Length > 0 ? args[0] : "kriss");
+        Scenes.Register(args.FirstOrDefault(arg => arg != "delete") ?? "kriss");
         Engine.Load(0);
         GameModeSelection.deleteResources = args.Contains("delete");
         Loading();
