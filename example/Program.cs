@@ -30,9 +30,9 @@ public static class Program
 
     static void Loading()
     {
-        string text = null;
+        string text = null, flags = null;
         int bar = -1;
-        while (Scenes.current != 2 && Engine.Now < 10f)
+        while (Scenes.current != 2 && Engine.Now < 6f)
         {
             Engine.Frame();
             if (Scenes.loading.beforeLoadingText.text != text || (int)(Scenes.loading.loadingBar.fillAmount * 10) != bar)
@@ -40,6 +40,11 @@ public static class Program
                 text = Scenes.loading.beforeLoadingText.text;
                 bar = (int)(Scenes.loading.loadingBar.fillAmount * 10);
                 Console.WriteLine("loading text '" + text + "', bar " + Scenes.loading.loadingBar.fillAmount.ToString("0.00"));
+            }
+            if (Flags() != flags)
+            {
+                flags = Flags();
+                Console.WriteLine("flags: " + flags);
             }
         }
         Console.WriteLine("weapon sprites set: " + Scenes.loading.weaponRenderers.Count(r => r.sprite != null)
@@ -50,8 +55,12 @@ public static class Program
             Console.WriteLine("levels parsed: pistol " + Level(GameModeSelection.pistolLevels) + ", rifle " + Level(GameModeSelection.rifleLevels)
                 + ", sniper " + Level(GameModeSelection.sniperLevels));
         }
-        Console.WriteLine("flags: " + string.Join(", ", new[] { "ImagesDownloaded", "ErrorOccured", "PlayerNotNotified", "xmlUpdated" }
-            .Select(key => key + " " + PlayerPrefs.GetInt(key))) + ", LastDayOfTheDownload " + PlayerPrefs.GetString("LastDayOfTheDownload"));
+    }
+
+    static string Flags()
+    {
+        return string.Join(", ", new[] { "ImagesDownloaded", "ErrorOccured", "PlayerNotNotified", "xmlUpdated" }
+            .Select(key => key + " " + PlayerPrefs.GetInt(key))) + ", LastDayOfTheDownload " + PlayerPrefs.GetString("LastDayOfTheDownload");
     }
 
     static string Level(PrecisionLevel[] levels)
