@@ -11,6 +11,13 @@ public class LoadingTests
         return Directory.GetFiles(data, "*.png").Length;
     }
 
+    static void LaunchAgain(string data)
+    {
+        Host.Launch(data, Host.Server);
+        Host.RunUntilRange();
+        Host.Launch(data, Host.Server);
+    }
+
     [Fact]
     public void FirstLaunchDownloadsCachesAndParses()
     {
@@ -32,9 +39,7 @@ public class LoadingTests
     public void NextLaunchesUseTheCacheAndFetchTheXmlOnceADay()
     {
         string data = Host.NewFolder();
-        Host.Launch(data, Host.Server);
-        Host.RunUntilRange();
-        Host.Launch(data, Host.Server);
+        LaunchAgain(data);
         string log = Host.Log(() => Host.RunUntilRange());
 
         Assert.Equal(2, Scenes.current);
@@ -80,9 +85,7 @@ public class LoadingTests
     public void DeleteResourcesDeletesTheCacheThenDownloadsAgain()
     {
         string data = Host.NewFolder();
-        Host.Launch(data, Host.Server);
-        Host.RunUntilRange();
-        Host.Launch(data, Host.Server);
+        LaunchAgain(data);
         GameModeSelection.deleteResources = true;
         string log = Host.Log(() => Host.RunUntilRange());
 

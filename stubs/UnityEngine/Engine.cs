@@ -59,10 +59,7 @@ namespace UnityEngine
             }
             foreach (GameObject o in objects.Except(before).Where(o => o.activeSelf).ToList())
             {
-                foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToList())
-                {
-                    b.Wake();
-                }
+                o.Wake();
             }
         }
 

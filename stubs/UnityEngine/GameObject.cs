@@ -47,17 +47,23 @@ namespace UnityEngine
             {
                 return;
             }
+            if (value)
+            {
+                Wake();
+                return;
+            }
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
             {
-                if (value)
-                {
-                    b.Wake();
-                }
-                else
-                {
-                    Engine.Call(b, "OnDisable");
-                    b.StopAllCoroutines();
-                }
+                Engine.Call(b, "OnDisable");
+                b.StopAllCoroutines();
+            }
+        }
+
+        internal void Wake()
+        {
+            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
+            {
+                b.Wake();
             }
         }
 
