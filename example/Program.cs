@@ -18,8 +18,8 @@ public static class Program
         }
         Console.WriteLine("data: " + Engine.DataPath + ", file server: " + Engine.FileServer);
         Scenes.Register(args.FirstOrDefault(arg => arg != "delete") ?? "kriss");
-        Engine.Load(0);
         GameModeSelection.deleteResources = args.Contains("delete");
+        Engine.Load(0);
         Loading();
         if (Scenes.current == 2)
         {

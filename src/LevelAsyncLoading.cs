@@ -75,11 +75,15 @@ public class LevelAsyncLoading : MonoBehaviour {
 			GameModeSelection.FirstLoading = true;
 			beforeLoadingText.text = string.Empty;
 			loadingTextObj.GetComponent<RectTransform>().anchoredPosition = new Vector2(-25f,0f);
+			if (deleteResources == true)
+				StartCoroutine(DeleteImages());
 			ActivateSplashAndStartLoading();
 		}
 		else if (GameModeSelection.imagesLoaded == true)
 		{
 			beforeLoadingText.text = "RE";
+			if (deleteResources == true)
+				StartCoroutine(DeleteImages());
 			ActivateSplashAndStartLoading();
 		}
 		else
@@ -103,8 +107,7 @@ public class LevelAsyncLoading : MonoBehaviour {
 						PlayerPrefs.SetInt("xmlUpdated",1);
 					}
 				}
-				// Only the day of the month is stored and compared.
-				if (PlayerPrefs.GetString("LastDayOfTheDownload") != System.DateTime.Today.Day.ToString())
+				if (PlayerPrefs.GetString("LastDayOfTheDownload") != System.DateTime.Today.ToString("yyyy-MM-dd"))
 				{
 					if (Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork ||
 						Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork)
@@ -373,8 +376,7 @@ public class LevelAsyncLoading : MonoBehaviour {
 	
 	private IEnumerator DeleteImages()
 	{
-		// imagesDeleted is set only if this read succeeds; otherwise every loop that waits on it
-		// keeps waiting.
+		// If this read fails, nothing is deleted and deleteResources stays set for a later load.
 		string url = "file:" + Application.persistentDataPath + "/";
 		WWW www = new WWW(url);
 		
@@ -395,6 +397,10 @@ public class LevelAsyncLoading : MonoBehaviour {
 			GameModeSelection.deleteResources = false;
 			imagesDeleted = true;
 			
+		}
+		else
+		{
+			imagesDeleted = true;
 		}
 		
 		
@@ -432,7 +438,7 @@ public class LevelAsyncLoading : MonoBehaviour {
 		}
 		
 		// The day is stamped even when the download failed.
-		PlayerPrefs.SetString("LastDayOfTheDownload",System.DateTime.Today.Day.ToString());
+		PlayerPrefs.SetString("LastDayOfTheDownload",System.DateTime.Today.ToString("yyyy-MM-dd"));
 		PlayerPrefs.Save();
 		
 		GameModeSelection.ParseXML();

@@ -32,7 +32,7 @@ public class LoadingTests
         Assert.Equal(23, Cached(data));
         Assert.Equal(File.ReadAllText(Path.Combine(Host.Server, "LevelInfo50LVLS.xml")), PlayerPrefs.GetString("levelsxml"));
         Assert.Equal(new[] { 50, 50, 30 }, new[] { GameModeSelection.pistolLevels.Length, GameModeSelection.rifleLevels.Length, GameModeSelection.sniperLevels.Length });
-        Assert.Equal(DateTime.Today.Day.ToString(), PlayerPrefs.GetString("LastDayOfTheDownload"));
+        Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), PlayerPrefs.GetString("LastDayOfTheDownload"));
     }
 
     [Fact]
@@ -93,6 +93,22 @@ public class LoadingTests
         Assert.False(GameModeSelection.deleteResources);
         Assert.Equal(23, Cached(data));
         Assert.Equal(2, Scenes.current);
+    }
+
+    [Fact]
+    public void DeleteResourcesOnTheFirstLoadingOrWithPicturesLoadedDoesNotHang()
+    {
+        string data = Host.NewFolder();
+        LaunchAgain(data);
+        Scenes.loading.deleteResources = GameModeSelection.deleteResources = true;
+        Host.RunUntilRange();
+        Assert.Equal(2, Scenes.current);
+
+        GameModeSelection.deleteResources = true;
+        Engine.Load(1);
+        Host.RunUntilRange(Engine.Now + 5f);
+        Assert.Equal(2, Scenes.current);
+        Assert.Equal(0, Cached(data));
     }
 
     [Fact]
