@@ -395,13 +395,9 @@ public class LevelAsyncLoading : MonoBehaviour {
 			}
 			// This clears the shared flag so later loads do not delete again.
 			GameModeSelection.deleteResources = false;
-			imagesDeleted = true;
 			
 		}
-		else
-		{
-			imagesDeleted = true;
-		}
+		imagesDeleted = true;
 		
 		
 	}
