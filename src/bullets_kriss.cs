@@ -21,16 +21,16 @@ public class bullets_kriss : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		GameObject bulletsss = GameObject.Find("txt_bullets_num");
+		GameObject obj = GameObject.Find("txt_bullets_num");
 
-		if (bulletsss == null)
+		if (obj == null)
 		{
 			Debug.LogError("Couldn't find an object with tag 'txt_bullets_num' . ");
 		}
 
 
 		// Runs even after the error above, so a missing object throws here.
-		bullets = bulletsss.GetComponent<bullets_kriss>();
+		bullets = obj.GetComponent<bullets_kriss>();
 
 	
 
